@@ -154,9 +154,10 @@ class Handler(BaseHTTPRequestHandler):
         with open(captchas[text], "rb") as f:
             image = base64.b64encode(f.read()).decode()
         flag = lambda b: "1" if b else "0"
+        # is_calc is left out, as a server may leave out a flag that isn't set: no captcha here is a sum.
         self.answer(json.dumps({"status": "ready", "response": {
             "id": task, "body": "data:image/png;base64," + image, "bid": BID,
-            "is_phrase": flag(" " in text), "is_numeric": flag(text.isdigit()), "is_calc": "0",
+            "is_phrase": flag(" " in text), "is_numeric": flag(text.isdigit()),
             "is_reg": flag(text != text.lower()), "min_len": str(len(text)), "max_len": str(len(text))}}))
 
     def work_post(self, path, data, key, s):
