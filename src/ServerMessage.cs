@@ -5,78 +5,78 @@ namespace Kolotibablo
 	[DataContract]
 	internal class ServerMessage
 	{
-    private string newPropertyValue;
+    private string header;
 
     [DataMember(EmitDefaultValue = false)]
 		internal string Header
 		{
 			get
 			{
-				return newPropertyValue;
+				return header;
 			}
 			set
 			{
-				newPropertyValue = value;
+				header = value;
 			}
 		}
 
-		private string newPropertyValue2;
+		private string footer;
 
 		[DataMember(EmitDefaultValue = false)]
 		internal string Footer
 		{
 			get
 			{
-				return newPropertyValue2;
+				return footer;
 			}
 			set
 			{
-				newPropertyValue2 = value;
+				footer = value;
 			}
 		}
 
-		private string newPropertyValue3;
+		private string body;
 
 		[DataMember(EmitDefaultValue = false)]
 		internal string Body
 		{
 			get
 			{
-				return newPropertyValue3;
+				return body;
 			}
 			set
 			{
-				newPropertyValue3 = value;
+				body = value;
 			}
 		}
 
-		private string newPropertyValue4;
+		private string signature;
 
 		[DataMember(EmitDefaultValue = false)]
 		internal string Signature
 		{
 			get
 			{
-				return newPropertyValue4;
+				return signature;
 			}
 			set
 			{
-				newPropertyValue4 = value;
+				signature = value;
 			}
 		}
 
-		private string newPropertyValue5;
+		private string token;
 
 		[DataMember(EmitDefaultValue = false)]
 		internal string Token
 		{
 			get
 			{
-				return newPropertyValue5;
+				return token;
 			}
 			set
 			{
-				newPropertyValue5 = value;
+				token = value;
 			}
 		}
 	}
