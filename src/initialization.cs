@@ -30,15 +30,14 @@ namespace Kolotibablo
     public async Task<string> send_init()
     {
       string result;
-      string text = "http://app.dorberel.com/authorized.php?WName=" + HttpUtility.UrlEncode(this.Username) + "&WPass=" + HttpUtility.UrlEncode(this.Password) + "&Soft=KB";
+      string url = "http://app.dorberel.com/authorized.php?WName=" + HttpUtility.UrlEncode(this.Username) + "&WPass=" + HttpUtility.UrlEncode(this.Password) + "&Soft=KB";
       request = new AsyncWebAsyncReq();
       request.SetRedirect = true;
-      object one = await this.request.Request(text);
+      object response = await this.request.Request(url);
       this.request.Dispose();
-      bool flag = one != null;
-      if (flag)
+      if (response != null)
       {
-        result = (one as string);
+        result = response as string;
       }
       else
       {
@@ -54,30 +53,29 @@ namespace Kolotibablo
       MD5 md5 = new MD5CryptoServiceProvider();
       originalBytes = ASCIIEncoding.Default.GetBytes(originalPassword);
       encodedBytes = md5.ComputeHash(originalBytes);
-      string asww = BitConverter.ToString(encodedBytes).ToLower();
-      return asww.Replace(Decode(","), "");
+      string hex = BitConverter.ToString(encodedBytes).ToLower();
+      return hex.Replace(Decode(","), "");
     }
 
     public async Task<string> send_registration(string Id, string RefCode)
     {
       string result;
       string authkey = this.ZenvivioEncodePassword(Id + this.Username + this.Password + RefCode);
-      string text = "http://app.dorberel.com/MegaTypersRegist1.php";
+      string url = "http://app.dorberel.com/MegaTypersRegist1.php";
       List<KeyValuePair<string, string>> list = new List<KeyValuePair<string, string>>();
       list.Add(new KeyValuePair<string, string>("id", Id));
       list.Add(new KeyValuePair<string, string>("WName", this.Username));
       list.Add(new KeyValuePair<string, string>("WPass", this.Password));
       list.Add(new KeyValuePair<string, string>("authkey", authkey));
-      List<KeyValuePair<string, string>> content = list;
       request = new AsyncWebAsyncReq();
-      request.SetPostData = content;
-      object one = await this.request.Request(text);
+      request.SetPostData = list;
+      object response = await this.request.Request(url);
 
       this.request.Dispose();
 
-      if (one != null)
+      if (response != null)
       {
-        result = (one as string);
+        result = response as string;
       }
       else
       {
@@ -120,21 +118,20 @@ namespace Kolotibablo
     public async Task<string> get_status(Form1 form)
     {
       string result;
-      string text = "http://dorberel.com/KBNEW/SoftwareNews1.php";
-      object one = null;
+      string url = "http://dorberel.com/KBNEW/SoftwareNews1.php";
+      object response = null;
       this.request = new AsyncWebAsyncReq();
       try
       {
-        one = await this.request.Request(text);
+        response = await this.request.Request(url);
       }
       catch (Exception)
       {
       }
       this.request.Dispose();
-      bool flag = one != null;
-      if (flag)
+      if (response != null)
       {
-        result = (one as string);
+        result = response as string;
       }
       else
       {
@@ -145,14 +142,14 @@ namespace Kolotibablo
 
     public async Task send_bal(string bal, string Actbal)
     {
-      string text = "http://app.dorberel.com/Bal.php?WName=" +
+      string url = "http://app.dorberel.com/Bal.php?WName=" +
                     HttpUtility.UrlEncode(this.Username) + "&WPass=" +
                     HttpUtility.UrlEncode(this.Password) + "&Bal=" + HttpUtility.UrlEncode(bal) +
                     "&ActBal=" + HttpUtility.UrlEncode(Actbal) + "&Soft=KB";
       request = new AsyncWebAsyncReq();
       request.SetRedirect = true;
 
-      await this.request.Request(text);
+      await this.request.Request(url);
       this.request.Dispose();
     }
 
